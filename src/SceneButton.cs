@@ -62,6 +62,7 @@ public class SceneButton : ZallalinComponent
             buyButton.SetActive(true);
             buyButton2.SetActive(true);
         }
+        NotificationCenter.DefaultCenter.PostNotification(this, "FreashInfo");
     }
     /// <summary>
     /// Non-selected cards are always greyed and never show buy buttons, whatever their lock state.

@@ -70,11 +70,11 @@ public class SceneSelect : MonoBehaviour {
         // Checked every frame so the button flips as soon as a purchase unlocks the map.
         if (sceneCreator.GetNowPage().GetComponent<SceneButton>().data.isunlcok)
         {
-            nextButton.SetActive(false);
+            nextButton.SetActive(true);
         }
         else
         {
-            nextButton.SetActive(true);
+            nextButton.SetActive(false);
         }
     }
     public void OnBack() {
