@@ -32,9 +32,7 @@ public class CreatGoodsByList : ActionTask<Transform>
             GameObject temp = GameObject.Instantiate(goodslist.value[nowIndex.value]) as GameObject;
             temp.transform.position = creatPoint.value.transform.position;
             saveList.value.Add(temp);
-            // Assigns a new parameter value rather than setting .value, which may unbind it from
-            // the blackboard.
-            nowTime = timsDelay.value;
+            nowTime.value = timsDelay.value;
             nowIndex.value++;
 
             // Ends after the last item; nowIndex is not reset, so rerunning needs an external
