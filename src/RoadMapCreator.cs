@@ -174,7 +174,7 @@ public class RoadMapCreator : MonoBehaviour {
         int index = Random.Range(0, maps.Length);
         Map currentMap = maps[index].GetComponent<Map>();
         // A tile flagged for several difficulties spends from each budget in turn; a later refusal
-        // still leaves the earlier counts reduced.
+        // gives the earlier counts back.
         if (currentMap.easy) {
             if (easyCountSave > 0)
             {
@@ -192,6 +192,7 @@ public class RoadMapCreator : MonoBehaviour {
             }
             else
             {
+                if (currentMap.easy) easyCountSave += 1;
                 return;
             }
         }
@@ -203,6 +204,8 @@ public class RoadMapCreator : MonoBehaviour {
             }
             else
             {
+                if (currentMap.easy) easyCountSave += 1;
+                if (currentMap.medium) mediumCountSave += 1;
                 return;
             }
         }
