@@ -28,7 +28,7 @@ public class BreakCar : ActionTask<Transform>
     {
         
         // The effect spawns once at the car's position, before the debris.
-        MonoBehaviour.Instantiate(expoEffect.value, (agent as Transform).transform.position, Quaternion.Euler(0, 0, 0));
+        MonoBehaviour.Instantiate(expoEffect.value, agent.position, Quaternion.Euler(0, 0, 0));
         
         for (int i = 0; i < bodyList.value.Count; i++)
         {
