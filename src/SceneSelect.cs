@@ -11,10 +11,10 @@ public class SceneSelect : MonoBehaviour {
     void Start() {
         // The cards follow the schema's key order, one card per key.
         List<string> keyList = Main.Sington().GetKeysBySchema("SceneData");
-        List<GameObject> name = sceneCreator.MakeList(keyList.Count);
-        for (int i = 0; i < name.Count; i++)
+        List<GameObject> cards = sceneCreator.MakeList(keyList.Count);
+        for (int i = 0; i < cards.Count; i++)
         {
-            name[i].GetComponent<SceneButton>().LoadData(keyList[i]);
+            cards[i].GetComponent<SceneButton>().LoadData(keyList[i]);
         }
         NotificationCenter.DefaultCenter.AddObserver(this, "FreashInfo");
         // Posted after all cards have loaded so their observers see valid data.
